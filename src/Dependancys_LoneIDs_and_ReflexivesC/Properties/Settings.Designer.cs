@@ -1,0 +1,14 @@
+namespace Dependancys_LoneIDs_and_ReflexivesC.Properties {
+
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "8.0.0.0")]
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
+
+        public static Settings Default {
+            get {
+                return defaultInstance;
+            }
+        }
+
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.SettingsBase.Synchronized(new Settings())));
+    }
+}
