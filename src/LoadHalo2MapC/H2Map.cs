@@ -222,7 +222,8 @@ namespace LoadHalo2MapC {
                 this.H2LoneIDCount = 1;
                 this.H2ReflexiveCount = 1;
 
-                var binfile = new System.IO.BinaryReader(new System.IO.FileStream(this.MapLocation, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read));
+                // One byte a char, so every window is 8 bytes whatever the bytes are.
+                var binfile = new System.IO.BinaryReader(new System.IO.FileStream(this.MapLocation, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read), System.Text.Encoding.ASCII);
                 binfile.BaseStream.Position = startoffset;
                 // The loop steps every 4 bytes and reads an 8-byte window of class then ID, so the
                 // windows overlap.
