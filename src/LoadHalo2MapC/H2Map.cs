@@ -205,7 +205,8 @@ namespace LoadHalo2MapC {
                 long eachm = this.H2Tag[TagIndex].MetaSize;
 
                 // Each pass adds 4 per step, and (size + 4) * 2 leaves room for both passes.
-                // Example: size 16 gives 4 steps per pass, 32 in all, under a maximum of 40.
+                // Example: size 16 gives 3 steps in the first pass and 4 in the second, 28 in all,
+                // under a maximum of 40.
                 // Convert.ToInt32 throws if the size is beyond int range.
                 ProgressBar1.Maximum = (System.Convert.ToInt32(eachm) + 4) * 2;
                 ProgressBar1.Minimum = 0;
@@ -227,7 +228,7 @@ namespace LoadHalo2MapC {
                 binfile.BaseStream.Position = startoffset;
                 // The loop steps every 4 bytes and reads an 8-byte window of class then ID, so the
                 // windows overlap.
-                for (int i = 0; i <= eachm - 4; i += 4) { // make sure it dosen't find anything on the end of meta data
+                for (int i = 0; i <= eachm - 8; i += 4) { // make sure it dosen't find anything on the end of meta data
                     binfile.BaseStream.Position = startoffset + i;
                     var tgclass = new string(binfile.ReadChars(4));
                     tgclass = strReverse(tgclass);
