@@ -43,7 +43,7 @@ namespace LoadHalo2MapC {
             /// </summary>
             public void LoadH2Map() {
                 //Open Map read Index Offset + Size & Metasize
-                var oMapFile = new System.IO.BinaryReader(new System.IO.FileStream(this.MapLocation, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read));
+                using var oMapFile = new System.IO.BinaryReader(new System.IO.FileStream(this.MapLocation, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read));
                 oMapFile.BaseStream.Position = 16;
                 indexOffset = oMapFile.ReadInt32();
                 indexSize = oMapFile.ReadInt32();
@@ -224,7 +224,7 @@ namespace LoadHalo2MapC {
                 this.H2ReflexiveCount = 1;
 
                 // One byte a char, so every window is 8 bytes whatever the bytes are.
-                var binfile = new System.IO.BinaryReader(new System.IO.FileStream(this.MapLocation, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read), System.Text.Encoding.ASCII);
+                using var binfile = new System.IO.BinaryReader(new System.IO.FileStream(this.MapLocation, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read), System.Text.Encoding.ASCII);
                 binfile.BaseStream.Position = startoffset;
                 // The loop steps every 4 bytes and reads an 8-byte window of class then ID, so the
                 // windows overlap.
