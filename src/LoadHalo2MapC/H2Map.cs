@@ -101,11 +101,10 @@ namespace LoadHalo2MapC {
                 // Paths are NUL-terminated and packed in tag-table order, so path i belongs to tag
                 // i.
                 for (var i = 1; i <= objectCount; i++) {
-                    char cChar2;
-                    while ((cChar2 = oMapFile.ReadChar()) != '\0') {
+                    while ((cChar = oMapFile.ReadChar()) != '\0') {
                         // TagPath starts null, and appending a char to null yields a string. A
                         // path that is empty on disk stays null.
-                        this.H2Tag[i].TagPath += cChar2;
+                        this.H2Tag[i].TagPath += cChar;
                     }
                 }
 
@@ -123,8 +122,7 @@ namespace LoadHalo2MapC {
                 // Sorting keeps class nodes in name order whatever the tag order is.
                 TreeView1.Sorted = true;
                 // Each tag adds one, and the maximum is one above that, so Value never passes it.
-                int argmaximum = (int)(this.objectCount + 1);
-                ProgressBar1.Maximum = argmaximum;
+                ProgressBar1.Maximum = (int)(this.objectCount + 1);
                 ProgressBar1.Minimum = 0;
                 ProgressBar1.Value = 0;
                 // The list box serves only as a set of classes already added, so each class node
@@ -160,8 +158,7 @@ namespace LoadHalo2MapC {
             }
 
             public void LoadIntoListBox(System.Windows.Forms.ListBox Listbox1, System.Windows.Forms.ProgressBar ProgressBar1, string TagClass) {
-                int argmaximum = (int)(this.objectCount + 1);
-                ProgressBar1.Maximum = argmaximum;
+                ProgressBar1.Maximum = (int)(this.objectCount + 1);
                 ProgressBar1.Minimum = 0;
                 ProgressBar1.Value = 0;
                 // An empty TagClass lists every tag.
