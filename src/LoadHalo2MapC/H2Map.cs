@@ -185,27 +185,27 @@ namespace LoadHalo2MapC {
             /// root and class nodes. Slot 0 has no meta, so scanning it finds nothing.
             /// </summary>
             public int FindTagIndexByPath(string TagPath) {
-                var ReturnValu = 0;
+                var ReturnValue = 0;
                 for (var i = 1; i <= this.objectCount; i++) {
                     if (this.H2Tag[i].TagPath != TagPath) {
                     }// Do Nothing...
                     else {
-                        ReturnValu = i;
+                        ReturnValue = i;
                         break;
                     }
                 }
-                return ReturnValu;
+                return ReturnValue;
             }
 
             public void ScanDependancysLoneIDsAndReflexives(int TagIndex, System.Windows.Forms.ProgressBar ProgressBar1) {
                 long startoffset = this.H2Tag[TagIndex].MetaOffset;
-                long eachm = this.H2Tag[TagIndex].MetaSize;
+                long metalength = this.H2Tag[TagIndex].MetaSize;
 
                 // Each pass adds 4 per step, and (size + 4) * 2 leaves room for both passes.
                 // Example: size 16 gives 3 steps in the first pass and 4 in the second, 28 in all,
                 // under a maximum of 40.
                 // Convert.ToInt32 throws if the size is beyond int range.
-                ProgressBar1.Maximum = (System.Convert.ToInt32(eachm) + 4) * 2;
+                ProgressBar1.Maximum = (System.Convert.ToInt32(metalength) + 4) * 2;
                 ProgressBar1.Minimum = 0;
                 ProgressBar1.Value = 0;
 
@@ -225,7 +225,7 @@ namespace LoadHalo2MapC {
                 binfile.BaseStream.Position = startoffset;
                 // The loop steps every 4 bytes and reads an 8-byte window of class then ID, so the
                 // windows overlap.
-                for (int i = 0; i <= eachm - 8; i += 4) { // make sure it dosen't find anything on the end of meta data
+                for (int i = 0; i <= metalength - 8; i += 4) { // make sure it dosen't find anything on the end of meta data
                     binfile.BaseStream.Position = startoffset + i;
                     var tgclass = new string(binfile.ReadChars(4));
                     tgclass = strReverse(tgclass);
@@ -267,14 +267,14 @@ namespace LoadHalo2MapC {
                     ProgressBar1.Value += 4;
                 }
                 binfile.BaseStream.Position = startoffset;
-                for (var z = 0; z <= eachm - 4; z += 4) {
+                for (var z = 0; z <= metalength - 4; z += 4) {
                     binfile.BaseStream.Position = startoffset + z;
                     // Subtracting mapMagic turns a stored pointer into a file offset. With
                     // mapMagic 0x2000, 0x3400 becomes 0x1400.
                     long reflexive = binfile.ReadInt32() - this.mapMagic;
                     // Both ends are inclusive, so only pointers landing inside this tag's own meta
                     // are kept.
-                    if (reflexive >= startoffset & reflexive <= startoffset + eachm) {
+                    if (reflexive >= startoffset & reflexive <= startoffset + metalength) {
                         // The count is read from the 4 bytes before the pointer, and Location
                         // records that count's offset.
                         binfile.BaseStream.Position = startoffset + z - 4;
